@@ -68,7 +68,7 @@ namespace ChordCreator.Services
                 new ScaleXML(){ Name = "MixoLydian", Degrees = new []{ 1, 3, 5, 6, 8, 10, 11} },
                 new ScaleXML(){ Name = "Minor (Eolian)", Degrees = new []{ 1, 3, 4, 6, 8, 9, 11} },
                 new ScaleXML(){ Name = "Frygian", Degrees = new []{ 1, 2, 4, 6, 8, 9, 11} },
-                new ScaleXML(){ Name = "Dorian", Degrees = new []{ 1, 3, 4, 7, 8, 9, 11} },
+                new ScaleXML(){ Name = "Dorian", Degrees = new []{ 1, 3, 4, 6, 8, 10, 11} },
                 new ScaleXML(){ Name = "Locrian", Degrees = new []{ 1, 2, 4, 6, 7, 9, 11} }
             };
 

@@ -78,6 +78,20 @@ namespace ChordCreator.Tests
                 StringCombo(strings, 6).SelectedItem = "D";
                 Assert.True(IsShown(strings, 6, 2) && IsShown(strings, 6, 14));
                 Assert.False(IsShown(strings, 6, 0) || IsShown(strings, 6, 12));
+
+                // A note typed into a string's box selects no item.
+                ComboBox typed = StringCombo(strings, 5);
+                typed.SelectedIndex = -1;
+                ((Control)typeof(ComboBox).GetField("textbox_ctrl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(typed)).Text = "F";
+                Assert.Equal(-1, typed.SelectedIndex);
+                strings.DrawHUD();
+                strings.ShowNotes(new[] { new ScaleNote(1, Note.E) });
+                Assert.True(IsShown(strings, 5, 11));
+                Assert.False(IsShown(strings, 5, 7));
+                RightClick(typed);
+                RightClick(typed);
+                Assert.Equal("F", typed.Text);
+                Assert.True(IsShown(strings, 5, 11));
             }
         }
 

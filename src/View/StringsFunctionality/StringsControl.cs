@@ -140,7 +140,13 @@ namespace ChordCreator.View.StringsFunctionality
             g.DrawString("V", font, brush, beginWidth_ + 4 * (width_ / 15) + offsetForNumber, endHeight_);
             g.DrawString("IX", font, brush, beginWidth_ + 8 * (width_ / 15) + offsetForNumber - 3, endHeight_);
             g.DrawString("XII", font, brush, beginWidth_ + 11 * (width_ / 15) + offsetForNumber - 7, endHeight_);
-            g.DrawString("XIV", font, brush, beginWidth_ + 14 * (width_ / 15) + offsetForNumber - 7, endHeight_);
+            g.DrawString("XIV", font, brush, beginWidth_ + 13 * (width_ / 15) + offsetForNumber - 7, endHeight_);
+
+            font.Dispose();
+            widthPen2.Dispose();
+            widthPen1.Dispose();
+            bigWidthPen.Dispose();
+            g.Dispose();
         }
 
         /// <summary>
@@ -211,12 +217,14 @@ namespace ChordCreator.View.StringsFunctionality
                 Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(rect, fill.Value, 
                     gradientFill.Value, 360);
                 g.FillEllipse(brush, left, top, diameter, diameter);
+                brush.Dispose();
             }
             else if (fill != null)
             {
                 // Just fill circulat with solid brush
                 Brush brush = new SolidBrush(fill.Value);
                 g.FillEllipse(brush, left, top, diameter, diameter);
+                brush.Dispose();
             }
 
             // Draw note
@@ -233,7 +241,11 @@ namespace ChordCreator.View.StringsFunctionality
                     offsetX += 3;
                 int offsetY = top + 2;
                 g.DrawString(note.Note.ToString(), font, brush, (float)offsetX, (float)offsetY);
+                brush.Dispose();
+                font.Dispose();
             }
+            pen.Dispose();
+            g.Dispose();
         }
         #endregion 
 
@@ -325,9 +337,12 @@ namespace ChordCreator.View.StringsFunctionality
                     g.DrawLine(currentPen, lastPoint, currentPoint);
                     lastPoint = currentPoint;
                 }
+                currentPen.Dispose();
                 // Reasign currentLineData and go to next iteration
                 currentLineData = manager.GetNextLine();
             }
+            g.Dispose();
+            yellowPen.Dispose();
 
             // Draw all notes over the lines
             foreach(var line in completedLines)
@@ -372,10 +387,11 @@ namespace ChordCreator.View.StringsFunctionality
                 default:
                     throw new ArgumentException();
             }
-            if (cmb.Text == NoNoteComboText)
+            Note note;
+            if (cmb.Text == NoNoteComboText || !Enum.TryParse(cmb.Text, out note))
                 return null;
             else
-                return (Note)Enum.Parse(typeof(Note), cmb.SelectedItem.ToString());
+                return note;
         }
         #endregion
 
@@ -389,9 +405,13 @@ namespace ChordCreator.View.StringsFunctionality
                 // On right button - set or unset combobox to empty value.
                 ComboBox cmb = (ComboBox)sender;
                 if (cmb.Text != NoNoteComboText)
+                {
+                    // Keep a typed note selected, to set it back.
+                    cmb.SelectedItem = cmb.Text;
                     cmb.Text = NoNoteComboText;
+                }
                 else
-                    cmb.Text = cmb.SelectedItem.ToString();
+                    cmb.Text = Convert.ToString(cmb.SelectedItem);
                 Redraw();
             }
         }

@@ -20,7 +20,7 @@ namespace ChordCreator.View.StringsFunctionality
         private const string NoNoteComboText = "X";
 
         // Some local fields to fred reference (need to be set in OnRedraw).
-        private Color fredColor_;
+        private Color fretColor_;
         private int beginHeight_;
         private int beginWidth_;
         private int endHeight_;
@@ -28,7 +28,7 @@ namespace ChordCreator.View.StringsFunctionality
         private int height_;
         private int width_;
 
-        private ScaleNote[] currentDysplayedNotes_;
+        private ScaleNote[] currentDisplayedNotes_;
         #endregion
 
         #region Controls
@@ -114,19 +114,19 @@ namespace ChordCreator.View.StringsFunctionality
 
             // Draw lines and nut
             // Draw nut
-            fredColor_ = Color.Black;
-            Pen bigWidthPen = new Pen(fredColor_, 3);
+            fretColor_ = Color.Black;
+            Pen bigWidthPen = new Pen(fretColor_, 3);
             g.DrawLine(bigWidthPen,
                 new Point(beginWidth_, beginHeight_), 
                 new Point(beginWidth_, endHeight_));
             // Draw frets
-            Pen widthPen1 = new Pen(fredColor_, 1);
-            Pen widthPen2 = new Pen(fredColor_, 2);
-            for (int currentFred = 1; currentFred <= 15; currentFred++)
+            Pen widthPen1 = new Pen(fretColor_, 1);
+            Pen widthPen2 = new Pen(fretColor_, 2);
+            for (int currentFret = 1; currentFret <= 15; currentFret++)
             {
-                int top = beginWidth_ + currentFred * (width_ / 15) + (width_ / 15) / 2;
+                int top = beginWidth_ + currentFret * (width_ / 15) + (width_ / 15) / 2;
                 var pen = widthPen1;
-                if (currentFred == 12)
+                if (currentFret == 12)
                     pen = widthPen2;
                 g.DrawLine(pen, 
                     new Point(top, beginHeight_), 
@@ -152,17 +152,17 @@ namespace ChordCreator.View.StringsFunctionality
         /// <summary>
         /// Calculate the note`s center (on fred reference)
         /// </summary>
-        internal Point CalcNote(int noteString, int noteFred)
+        internal Point CalcNote(int noteString, int noteFret)
         {
             Point noteCenter;
             int offset = 1;
             int noteTop;
             int noteLeft;
             
-            if (noteFred == 0)
+            if (noteFret == 0)
                 noteLeft = beginWidth_;
             else
-                noteLeft = beginWidth_ + noteFred * (width_ / 15);
+                noteLeft = beginWidth_ + noteFret * (width_ / 15);
             noteTop = beginHeight_ + (height_ / 6) / 2 + (noteString - 1) * (height_ / 6);
 
             // Calc estimates middle of the not. 
@@ -254,15 +254,15 @@ namespace ChordCreator.View.StringsFunctionality
         private void Redraw()
         {
             DrawHUD();
-            if (currentDysplayedNotes_ != null)
-                ShowNotes(currentDysplayedNotes_);
+            if (currentDisplayedNotes_ != null)
+                ShowNotes(currentDisplayedNotes_);
         }
 
         internal void ShowNotes(ScaleNote[] notes)
         {
             if (notes == null)
                 return;
-            currentDysplayedNotes_ = notes;
+            currentDisplayedNotes_ = notes;
             
             // Some pens and brushes for drawing procces.
             Pen yellowPen = new Pen(Color.Yellow, 2);
@@ -279,27 +279,27 @@ namespace ChordCreator.View.StringsFunctionality
                 // Generate noncontinuous color
                 Color color = colors.GetColor();
                 
-                // Interate fred numbers
-                for (int currentFred = 1; currentFred <= 6; currentFred++)
+                // Iterate string numbers
+                for (int currentString = 1; currentString <= 6; currentString++)
                 {
                     // Interpret strings control combobox values.
-                    Note? currentFredNote = ResloveNoteForFred(currentFred);
+                    Note? currentStringNote = ResolveNoteForString(currentString);
 
-                    // If note on this fred is meaningfull:
-                    if (currentFredNote != null)
+                    // If note on this string is meaningfull:
+                    if (currentStringNote != null)
                     {
-                        // Calc notch for given note for fred.
-                        Note fredNote = currentFredNote.Value;
-                        int noteOffset = (int)note.Note - (int)fredNote;
+                        // Calc notch for given note for string.
+                        Note stringNote = currentStringNote.Value;
+                        int noteOffset = (int)note.Note - (int)stringNote;
                         if (noteOffset < 0)
                             noteOffset += 12;
-                        // Iterate through one fred>
+                        // Iterate through one string
                         for (; noteOffset <= 15; noteOffset += 12)
                         {
                             // Calc given note`s center
-                            var noteCenter = CalcNote(currentFred, noteOffset);
+                            var noteCenter = CalcNote(currentString, noteOffset);
                             // Add drawn note to 
-                            manager.AddDrawedNote(currentFred, noteOffset, note, color, noteCenter);
+                            manager.AddDrawedNote(currentString, noteOffset, note, color, noteCenter);
                         }
                     }
                 }
@@ -360,11 +360,11 @@ namespace ChordCreator.View.StringsFunctionality
         /// <summary>
         /// Open note by graphical representation on combobox = interepet in on Note enum item.
         /// </summary>
-        /// <returns> null if no note logical peresentation (No note on this fred) </returns>
-        private Note? ResloveNoteForFred(int fred)
+        /// <returns> null if no note logical peresentation (No note on this string) </returns>
+        private Note? ResolveNoteForString(int stringNumber)
         {
             ComboBox cmb;
-            switch (fred)
+            switch (stringNumber)
             {
                 case 1:
                     cmb = string1_;

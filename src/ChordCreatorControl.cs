@@ -62,7 +62,7 @@ namespace ChordCreator
             // Pick notes of scale degrees out of chromatic scale from tonic.
             scale_ = new Scale(tonicCmb_.SelectedItem.ToString());
             Note[] chromaticScale = scale_.GenerateChromaticScale();
-            scale_.SetConreteScale(predefiner_.GetDegreesByScale(scaleCmb_.SelectedItem.ToString())
+            scale_.SetConcreteScale(predefiner_.GetDegreesByScale(scaleCmb_.SelectedItem.ToString())
                 .Select(x => chromaticScale[x - 1])
                 .ToList());
 

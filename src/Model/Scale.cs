@@ -55,13 +55,13 @@ namespace ChordCreator.Model
         /// Set notes that "created" concrete style out of other possible placings.
         /// </summary>
         /// <param name="notes">Notes from major, minor or another mode.</param>
-        public void SetConreteScale(List<Note> notes)
+        public void SetConcreteScale(List<Note> notes)
         {
             scaleNotes_ = notes;
         }
 
         /// <summary>
-        /// Get notes set by SetConreteScale(), but with associated numbers (degrees).
+        /// Get notes set by SetConcreteScale(), but with associated numbers (degrees).
         /// </summary>
         public ScaleNote[] GetConcreteScale()
         {

@@ -20,21 +20,21 @@ namespace ChordCreator.Services
         /// <summary>
         /// Relative path, so it is resolved against the process's current working directory.
         /// </summary>
-        private const string ScalesKey = "scales.xml";
+        private const string ScalesFileName = "scales.xml";
 
-        private ScaleHandler handlerer_;
+        private ScaleHandler handler_;
 
         public string[] GetScaleNames()
         {
             // Names come out in file order, and duplicates are kept as they appear.
-            return handlerer_.Scales.Select(x => x.Name).ToArray();
+            return handler_.Scales.Select(x => x.Name).ToArray();
         }
 
         public int[] GetDegreesByScale(string name)
         {
             // Single throws InvalidOperationException when no scale, or more than one scale, has
             // this exact case-sensitive name.
-            return handlerer_.Scales.Where(x => x.Name == name).Select(x => x.Degrees).Single();
+            return handler_.Scales.Where(x => x.Name == name).Select(x => x.Degrees).Single();
         }
 
         public ScalesPredefiner()
@@ -43,20 +43,20 @@ namespace ChordCreator.Services
         }
 
         /// <summary>
-        /// Replaces handlerer_ on every call, so calling it again reloads the file.
+        /// Replaces handler_ on every call, so calling it again reloads the file.
         /// </summary>
         public void Initialize()
         {
             XmlSerializer xmlSerializer = new XmlSerializer(typeof(ScaleHandler));
 
-            if (!File.Exists(ScalesKey))
+            if (!File.Exists(ScalesFileName))
             {
-                MessageHelper.ShowCriticalError("{0} file not found.", ScalesKey); 
+                MessageHelper.ShowCriticalError("{0} file not found.", ScalesFileName); 
             }
 
-            using (StreamReader rider = new StreamReader(ScalesKey))
+            using (StreamReader reader = new StreamReader(ScalesFileName))
             {
-                handlerer_ = (ScaleHandler)xmlSerializer.Deserialize(rider);
+                handler_ = (ScaleHandler)xmlSerializer.Deserialize(reader);
             }
         }
 
@@ -102,11 +102,11 @@ namespace ChordCreator.Services
                     string line = value.Trim();
                     // Semicolons, dots, commas and whitespace all separate values, and empty
                     // pieces are dropped, so " 1; 3 ,5" yields 1, 3 and 5.
-                    string[] separers = line.Split(new char[] { ';', '.', ',' ,' ','\t','\r','\n' }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] pieces = line.Split(new char[] { ';', '.', ',' ,' ','\t','\r','\n' }, StringSplitOptions.RemoveEmptyEntries);
                     List<int> degrees = new List<int>();
                     try
                     {
-                        foreach (var item in separers)
+                        foreach (var item in pieces)
                         {
                             degrees.Add(int.Parse(item));
                         }

@@ -34,7 +34,7 @@ namespace ChordCreator.Tests
         {
             Scale scale = new Scale(tonic);
             Note[] chromaticScale = scale.GenerateChromaticScale();
-            scale.SetConreteScale(new ScalesPredefiner().GetDegreesByScale(scaleName)
+            scale.SetConcreteScale(new ScalesPredefiner().GetDegreesByScale(scaleName)
                 .Select(x => chromaticScale[x - 1]).ToList());
             return scale;
         }

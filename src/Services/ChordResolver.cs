@@ -55,8 +55,7 @@ namespace ChordCreator.Services
                 builder.AppendLine();
             }
             // Done.
-            string result = builder.ToString();
-            return result;
+            return builder.ToString();
         }
 
         private List<ScaleNote> GenerateChordFromTonic(int startDegree, IEnumerable<int> chordForm)

@@ -154,7 +154,6 @@ namespace ChordCreator.View.StringsFunctionality
         /// </summary>
         internal Point CalcNote(int noteString, int noteFret)
         {
-            Point noteCenter;
             int offset = 1;
             int noteTop;
             int noteLeft;
@@ -166,10 +165,9 @@ namespace ChordCreator.View.StringsFunctionality
             noteTop = beginHeight_ + (height_ / 6) / 2 + (noteString - 1) * (height_ / 6);
 
             // Calc estimates middle of the not. 
-            int left = noteLeft - 10 + offset;
-            int top = noteTop - 10 + offset;
-            noteCenter = new Point(left + 10, top + 10);
-            return noteCenter;
+            int left = noteLeft - NoteRadius + offset;
+            int top = noteTop - NoteRadius + offset;
+            return new Point(left + NoteRadius, top + NoteRadius);
         }
 
         /// <summary>
@@ -240,7 +238,7 @@ namespace ChordCreator.View.StringsFunctionality
                 if (noteStr.Length == 1)
                     offsetX += 3;
                 int offsetY = top + 2;
-                g.DrawString(note.Note.ToString(), font, brush, (float)offsetX, (float)offsetY);
+                g.DrawString(noteStr, font, brush, offsetX, offsetY);
                 brush.Dispose();
                 font.Dispose();
             }
